@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class SecretDoor : MonoBehaviour
+{
+    public GameObject Candado;
+
+    public virtual void Update()
+    {
+        if(this.Candado == null)
+        {
+            Destroy(gameObject);
+        }
+    }
+	// Expected UnityScript main method
+	public virtual void Main(){}
+}

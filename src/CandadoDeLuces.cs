@@ -1,0 +1,24 @@
+using UnityEngine;
+
+[System.Serializable]
+public class CandadoDeLuces : MonoBehaviour {
+	
+	public Luces[] lights;
+	
+	public virtual void Start(){
+	}
+	
+	public virtual void Update(){
+		var alive = true;
+		for (var i = 0; i < lights.Length; i++){
+			if (!lights[i].on){
+				alive = false;
+			}
+		}
+		if (alive == true){
+			Destroy(gameObject);
+		}
+	}
+	
+	public virtual void Main(){}
+}

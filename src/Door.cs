@@ -1,0 +1,51 @@
+using UnityEngine;
+
+[System.Serializable]
+public class Door : MonoBehaviour {
+	
+	public Door(){
+		afterRot = new Vector3(0,0,-90);
+		rot = new Vector3(0,0,0);
+	}
+	
+	public bool open;
+	public Candado padlock;
+	public Vector3 afterRot;
+	public Vector3 rot;
+	private Vector3 startRot;
+	private Vector3 laterRot;
+	
+	public virtual void Abrir(){
+		if (padlock == null){
+			(GetComponent(typeof(AudioSource)) as AudioSource).Play();
+			open = !open;
+		}
+		else{
+			padlock.CloseSound();
+		}
+	}
+	
+	public virtual void Start(){
+		startRot = transform.localRotation.eulerAngles + afterRot;
+		laterRot = transform.localRotation.eulerAngles + rot;
+	}
+	
+	public virtual void Update(){
+		var alive = true;
+		if (open == alive){
+			transform.localRotation = Quaternion.Slerp(transform.localRotation, Quaternion.Euler(laterRot.x,laterRot.y,laterRot.z), 0.2f);
+		}
+		else{
+			transform.localRotation = Quaternion.Slerp(transform.localRotation, Quaternion.Euler(startRot.x,startRot.y,startRot.z), 0.2f);
+		}
+	}
+	
+	public virtual void OnTriggerEnter(Collider other){
+		if (other.transform.gameObject.name == "Mr_Meat" && padlock == null && !open){
+			(GetComponent(typeof(AudioSource)) as AudioSource).Play();
+			open = true;
+		}
+	}
+	
+	public virtual void Main(){}
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+[System.Serializable]
+public class Luces : MonoBehaviour {
+	
+	public bool on;
+	public GameObject Termica;
+	public Material matOff;
+	public Material matOn;
+	
+	public virtual void Start(){
+	}
+	
+	public virtual void Main(){}
+}
