@@ -11,5 +11,10 @@ public class Luces : MonoBehaviour {
 	public virtual void Start(){
 	}
 	
+	public virtual void Update(){
+		on = Termica.activeInHierarchy;
+		(GetComponent(typeof(Renderer)) as Renderer).material = on ? matOn : matOff;
+	}
+	
 	public virtual void Main(){}
 }
