@@ -208,10 +208,10 @@ public class Player : MonoBehaviour
                 }
                 else
                 {
-                    if(Input.GetTouch(1).phase == TouchPhase.Moved && esTaEnElRango(1))
+                    if(Input.GetTouch(0).phase == TouchPhase.Moved && esTaEnElRango(0))
                     {
-                        mousex2 = Input.GetTouch(1).deltaPosition.x/20;
-                        mousey2 = Input.GetTouch(1).deltaPosition.y/20;
+                        mousex2 = Input.GetTouch(0).deltaPosition.x/20;
+                        mousey2 = Input.GetTouch(0).deltaPosition.y/20;
                     }
                 }
             }
