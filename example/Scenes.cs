@@ -92,7 +92,8 @@ public static class Scenes
     static void Title()
     {
         var camera = Make("Main Camera", 0, 1, -10);
-        camera.AddComponent<Title_Camera>().speed = 1;
+        var sway = camera.AddComponent<Title_Camera>();
+        (sway.Rango, sway.speed) = (new Vector2(2, 0.5f), 1);
         var menu = Make("Settings");
         var settings = menu.AddComponent<Title_Settings>();
         settings.dificults = Places("Dificult", 5, menu);
@@ -197,7 +198,9 @@ public static class Scenes
         Sound(trancicion, "DeadSound");
 
         Pickup("Llave", 0);
-        Sound(Usable("Cajon", 3), "Drawer").gameObject.AddComponent<Cajon>();
+        var chest = Make("Comoda", 3, 2.5f, 3);
+        chest.transform.rotation = Quaternion.Euler(0, -90, 0);
+        Sound(Box(Make("Cajon", 0, 0, 0, chest, "hand")), "Drawer").gameObject.AddComponent<Cajon>();
         var door = Usable("Puerta", 6, 3.5f).AddComponent<Door>();
         Sound(door.gameObject, "Door");
         door.padlock = Padlock("Candado", 6, prefabs);
@@ -226,7 +229,8 @@ public static class Scenes
         finalDoor.itemNeed = "Llave Final";
         finalDoor.EndScene = "Ending";
         var cuadro = Box(Make("Cuadro", 1.5f, 2.5f, -1));
-        cuadro.AddComponent<Rigidbody>().isKinematic = true;
+        var hung = cuadro.AddComponent<Rigidbody>();
+        (hung.isKinematic, hung.useGravity) = (true, false);
         Sound(cuadro, "PictureFalls");
         cuadro.AddComponent<Cuadro>();
         var extraLocks = Make("ExtraLocks");
