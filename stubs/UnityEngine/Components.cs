@@ -59,12 +59,13 @@ namespace UnityEngine
     public abstract class Collider : Component
     {
         internal abstract (Vector3 min, Vector3 max) Bounds();
+        protected (Vector3, Vector3) Around(Vector3 center, Vector3 half) => (transform.position + center - half, transform.position + center + half);
     }
 
     public class BoxCollider : Collider
     {
         public Vector3 center, size = Vector3.one;
-        internal override (Vector3, Vector3) Bounds() => (transform.position + center - size / 2, transform.position + center + size / 2);
+        internal override (Vector3, Vector3) Bounds() => Around(center, size / 2);
     }
 
     public class CharacterController : Collider
@@ -72,11 +73,7 @@ namespace UnityEngine
         public float height = 2, radius = 0.5f;
         public Vector3 center;
 
-        internal override (Vector3, Vector3) Bounds()
-        {
-            var half = new Vector3(radius, height / 2, radius);
-            return (transform.position + center - half, transform.position + center + half);
-        }
+        internal override (Vector3, Vector3) Bounds() => Around(center, new Vector3(radius, height / 2, radius));
 
         // Moves across the ground: gravity keeps it there.
         public bool SimpleMove(Vector3 speed)

@@ -97,7 +97,7 @@ namespace UnityEngine
         {
             hitInfo = default;
             var dir = direction.normalized;
-            foreach (var collider in GameObject.scene.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()).ToList())
+            foreach (var collider in GameObject.scene.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()))
             {
                 var (min, max) = collider.Bounds();
                 float enter = 0, exit = float.PositiveInfinity;
