@@ -25,13 +25,12 @@ public class Cuadro : MonoBehaviour {
 	}
 	
 	public virtual void OnTriggerEnter(Collider other){
-		var alive = true;
-		if (other.transform.tag == "Player" && (GetComponent(typeof(Rigidbody)) as Rigidbody).isKinematic == alive){
+		if (other.transform.tag == "Player" && (GetComponent(typeof(Rigidbody)) as Rigidbody).isKinematic){
 			time = 500;
 			(GetComponent(typeof(Rigidbody)) as Rigidbody).useGravity = true;
 			(GetComponent(typeof(Rigidbody)) as Rigidbody).isKinematic = false;
 		}
-		if ((GetComponent(typeof(Rigidbody)) as Rigidbody).useGravity == alive && other.transform.tag != "Player" && other.transform.gameObject.name != "Mr_Meat"){
+		if ((GetComponent(typeof(Rigidbody)) as Rigidbody).useGravity && other.transform.tag != "Player" && other.transform.gameObject.name != "Mr_Meat"){
 			(GetComponent(typeof(AudioSource)) as AudioSource).Play();
 			(GameObject.Find("Mr_Meat").GetComponent(typeof(MrMeat)) as MrMeat).SeeAudio();
 			GameObject.Find("MrMeatGo").transform.position = transform.position;

@@ -31,8 +31,7 @@ public class Door : MonoBehaviour {
 	}
 	
 	public virtual void Update(){
-		var alive = true;
-		if (open == alive){
+		if (open){
 			transform.localRotation = Quaternion.Slerp(transform.localRotation, Quaternion.Euler(laterRot.x,laterRot.y,laterRot.z), 0.2f);
 		}
 		else{

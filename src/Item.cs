@@ -29,8 +29,7 @@ public class Item : MonoBehaviour {
 	}
 	
 	public virtual void OnTriggerEnter(Collider other){
-		var alive = true;
-		if ((GetComponent(typeof(Rigidbody)) as Rigidbody).useGravity == alive && other.transform.tag != "Player" && other.transform.gameObject.name != "Mr_Meat"){
+		if ((GetComponent(typeof(Rigidbody)) as Rigidbody).useGravity && other.transform.tag != "Player" && other.transform.gameObject.name != "Mr_Meat"){
 			(GetComponent(typeof(AudioSource)) as AudioSource).Play();
 			(GameObject.Find("Mr_Meat").GetComponent(typeof(MrMeat)) as MrMeat).SeeAudio();
 			GameObject.Find("MrMeatGo").transform.position = transform.position;

@@ -42,7 +42,6 @@ public class MrMeat : MonoBehaviour {
 	}
 	
 	public virtual void Update(){
-		var alive = true;
 		if (!dead){
 			(GetComponent(typeof(UnityEngine.AI.NavMeshAgent)) as UnityEngine.AI.NavMeshAgent).speed = codeSpeed;
 			(GetComponent(typeof(UnityEngine.AI.NavMeshAgent)) as UnityEngine.AI.NavMeshAgent).destination = GameObject.Find("MrMeatGo").transform.position;
@@ -82,7 +81,7 @@ public class MrMeat : MonoBehaviour {
 					i = 1000;
 				}
 			}
-			if (es == alive){
+			if (es){
 				(GetComponent(typeof(Animator)) as Animator).SetBool("run", false);
 				codeSpeed = 1.5f;
 			}

@@ -28,7 +28,6 @@ public class Player : MonoBehaviour
 
     public virtual void Update()
     {
-        bool aj = true;
         sen = PlayerPrefs.GetFloat("Sen", 200);
         float mousex = 0;
         float mousey = 0;
@@ -54,7 +53,7 @@ public class Player : MonoBehaviour
 
             }
 
-            if (agachado == aj)
+            if (agachado)
             {
                 AgachButton.sprite = Agach2;
             }
@@ -63,7 +62,7 @@ public class Player : MonoBehaviour
                 AgachButton.sprite = Agach1;
             }
 
-            if(agachado == aj)
+            if(agachado)
             {
                 codeSpeed = speed / 2f;
             }
@@ -77,7 +76,7 @@ public class Player : MonoBehaviour
                 Agacharse();
             }
 
-            if(agachado == aj)
+            if(agachado)
             {
                 GameObject.Find("cam").transform.localPosition = Vector3.Lerp(GameObject.Find("cam").transform.localPosition, new Vector3(0, 0.75f, 0), 0.15f);
                ((CharacterController) GetComponent(typeof(CharacterController))).height = 1;
@@ -286,7 +285,6 @@ public class Player : MonoBehaviour
 
     public virtual void PressE()
     {
-        bool si = true;
         RaycastHit hit = new RaycastHit();
         if(Physics.Raycast(GameObject.Find("cam").transform.position, GameObject.Find("cam").transform.forward, out hit, 5))
         {
@@ -332,7 +330,7 @@ public class Player : MonoBehaviour
                     {
                         if(item.name == ((Cable) hit.transform.gameObject.GetComponent(typeof(Cable))).objectNeed)
                         {
-                            if(((Cable) hit.transform.gameObject.GetComponent(typeof(Cable))).QuitarItem == si)
+                            if(((Cable) hit.transform.gameObject.GetComponent(typeof(Cable))).QuitarItem)
                             {
                                 Destroy(item);
                             }

@@ -31,7 +31,6 @@ public class SetGrafics : MonoBehaviour
 
     public virtual void Start()
     {
-        bool lol11 = true;
         Dificul = PlayerPrefs.GetInt("Dificult", 2);
         nightmare = PlayerPrefs.GetInt("Nightmare", 0) == 1;
         darker = PlayerPrefs.GetInt("Darker", 0) == 1;
@@ -78,7 +77,7 @@ public class SetGrafics : MonoBehaviour
             android = true;
         }
 
-        if(nightmare == lol11)
+        if(nightmare)
         {
             steper1.clip = stepNightmare;
             steper2.clip = stepNightmare;
@@ -101,7 +100,7 @@ public class SetGrafics : MonoBehaviour
             }
         }
 
-        if(darker == lol11)
+        if(darker)
         {
             RenderSettings.fog = true;
             RenderSettings.fogEndDistance = 10;
@@ -112,7 +111,7 @@ public class SetGrafics : MonoBehaviour
             RenderSettings.fogEndDistance = 30;
         }
 
-        if(android == lol11)
+        if(android)
         {
             this.transform.localScale = new Vector3(0, this.transform.localScale.y, this.transform.localScale.z);
             RenderSettings.ambientLight = AndroidLightColor;

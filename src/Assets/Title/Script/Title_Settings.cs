@@ -39,7 +39,6 @@ public class Title_Settings : MonoBehaviour
 
     public virtual void Update()
     {
-        bool lol11 = true;
         dificultSelector.position = Vector3.Lerp(dificultSelector.position, dificults[dificult].position, 0.3f);
         qualitySelector.position = Vector3.Lerp(qualitySelector.position, qualitys[quality].position, 0.3f);
         nightmare = nightmareToggle.isOn;
@@ -48,7 +47,7 @@ public class Title_Settings : MonoBehaviour
         music = musicToggle.isOn;
         PlayerPrefs.SetInt("Dificult", dificult);
         PlayerPrefs.SetInt("Quality", quality);
-        if(nightmare == lol11)
+        if(nightmare)
         {
             PlayerPrefs.SetInt("Nightmare", 1);
         }
@@ -56,7 +55,7 @@ public class Title_Settings : MonoBehaviour
         {
             PlayerPrefs.SetInt("Nightmare", 0);
         }
-        if(darker == lol11)
+        if(darker)
         {
             PlayerPrefs.SetInt("Darker", 1);
         }
@@ -64,7 +63,7 @@ public class Title_Settings : MonoBehaviour
         {
             PlayerPrefs.SetInt("Darker", 0);
         }
-        if(extraLocks == lol11)
+        if(extraLocks)
         {
             PlayerPrefs.SetInt("ExtraLocks", 1);
         }
@@ -72,7 +71,7 @@ public class Title_Settings : MonoBehaviour
         {
             PlayerPrefs.SetInt("ExtraLocks", 0);
         }
-        if(music == lol11)
+        if(music)
         {
             PlayerPrefs.SetInt("Music", 1);
         }
