@@ -9,13 +9,13 @@ public class CandadoDeLuces : MonoBehaviour {
 	}
 	
 	public virtual void Update(){
-		var alive = true;
+		var allOn = true;
 		for (var i = 0; i < lights.Length; i++){
 			if (!lights[i].on){
-				alive = false;
+				allOn = false;
 			}
 		}
-		if (alive == true){
+		if (allOn == true){
 			Destroy(gameObject);
 		}
 	}

@@ -12,8 +12,8 @@ public class Door : MonoBehaviour {
 	public Candado padlock;
 	public Vector3 afterRot;
 	public Vector3 rot;
-	private Vector3 startRot;
-	private Vector3 laterRot;
+	private Vector3 closedRot;
+	private Vector3 openRot;
 	
 	public virtual void Abrir(){
 		if (padlock == null){
@@ -26,16 +26,16 @@ public class Door : MonoBehaviour {
 	}
 	
 	public virtual void Start(){
-		startRot = transform.localRotation.eulerAngles + afterRot;
-		laterRot = transform.localRotation.eulerAngles + rot;
+		closedRot = transform.localRotation.eulerAngles + afterRot;
+		openRot = transform.localRotation.eulerAngles + rot;
 	}
 	
 	public virtual void Update(){
 		if (open){
-			transform.localRotation = Quaternion.Slerp(transform.localRotation, Quaternion.Euler(laterRot.x,laterRot.y,laterRot.z), 0.2f);
+			transform.localRotation = Quaternion.Slerp(transform.localRotation, Quaternion.Euler(openRot.x,openRot.y,openRot.z), 0.2f);
 		}
 		else{
-			transform.localRotation = Quaternion.Slerp(transform.localRotation, Quaternion.Euler(startRot.x,startRot.y,startRot.z), 0.2f);
+			transform.localRotation = Quaternion.Slerp(transform.localRotation, Quaternion.Euler(closedRot.x,closedRot.y,closedRot.z), 0.2f);
 		}
 	}
 	

@@ -74,14 +74,14 @@ public class MrMeat : MonoBehaviour {
 					espera = 200;
 				}
 			}
-			var es = false;
+			var patrolling = false;
 			for (var i = 0; i < points.Length; i++){
 				if (GameObject.Find("MrMeatGo").transform.position == points[i].position){
-					es = true;
+					patrolling = true;
 					i = 1000;
 				}
 			}
-			if (es){
+			if (patrolling){
 				(GetComponent(typeof(Animator)) as Animator).SetBool("run", false);
 				codeSpeed = 1.5f;
 			}

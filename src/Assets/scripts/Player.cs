@@ -99,8 +99,8 @@ public class Player : MonoBehaviour
                 int nrand = Random.Range(0,CrackingFloorChanse);
                 if(nrand == 1 && agachado == false)
                 {
-                    int lol = Random.Range(0, CrackingFloorSounds.Length);
-                   ((AudioSource) GetComponent(typeof(AudioSource))).PlayOneShot(CrackingFloorSounds[lol]);
+                    int soundIndex = Random.Range(0, CrackingFloorSounds.Length);
+                   ((AudioSource) GetComponent(typeof(AudioSource))).PlayOneShot(CrackingFloorSounds[soundIndex]);
                     GameObject.Find("MrMeatGo").transform.position = transform.position;
                 }
             }
