@@ -105,15 +105,11 @@ public class MrMeat : MonoBehaviour {
 			transform.LookAt(other.transform.position);
 			var rotation = transform.localRotation;
 			rotation.x = 0;
-			transform.localRotation = rotation;
-			rotation = transform.localRotation;
 			rotation.z = 0;
 			transform.localRotation = rotation;
 			other.transform.LookAt(transform.position);
 			var otherRotation = other.transform.localRotation;
 			otherRotation.x = 0;
-			other.transform.localRotation = otherRotation;
-			otherRotation = other.transform.localRotation;
 			otherRotation.z = 0;
 			other.transform.localRotation = otherRotation;
 			(other.transform.gameObject.GetComponent(typeof(Player)) as Player).dead = true;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 [System.Serializable]
 public class Candado : MonoBehaviour {
@@ -7,7 +6,7 @@ public class Candado : MonoBehaviour {
     public GameObject drop;
     public virtual void CloseSound() { ((AudioSource) GetComponent(typeof(AudioSource))).Play(); }
     public virtual void Abrir(string name) {
-        if((name == keyName)) {
+        if(name == keyName) {
             Instantiate(drop, transform.position, transform.rotation);
             Destroy(gameObject);
         } else CloseSound();

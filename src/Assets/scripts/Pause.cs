@@ -45,7 +45,7 @@ public class Pause : MonoBehaviour
         qualitySelector.position = Vector3.Lerp(qualitySelector.position, qualitys[quality].position, 0.3f);
         PlayerPrefs.SetFloat("Sen", SenSlide.value);
         PlayerPrefs.SetInt("Quality", quality);
-        QualitySettings.SetQualityLevel((2 - quality));
+        QualitySettings.SetQualityLevel(2 - quality);
     }
 
 	// Expected UnityScript main method

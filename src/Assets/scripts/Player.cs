@@ -36,8 +36,6 @@ public class Player : MonoBehaviour
         {
             float hor = 0;
             float ver = 0;
-            mousex = 0;
-            mousey = 0;
 
             if(GameObject.Find("AndroidButtons") == null)
             {

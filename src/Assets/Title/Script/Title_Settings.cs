@@ -79,7 +79,7 @@ public class Title_Settings : MonoBehaviour
         {
             PlayerPrefs.SetInt("Music", 0);
         }
-        QualitySettings.SetQualityLevel((2 - quality));
+        QualitySettings.SetQualityLevel(2 - quality);
     }
 	// Expected UnityScript main method
 	public virtual void Main(){}
