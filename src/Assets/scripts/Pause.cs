@@ -48,6 +48,5 @@ public class Pause : MonoBehaviour
         QualitySettings.SetQualityLevel(2 - quality);
     }
 
-	// Expected UnityScript main method
 	public virtual void Main(){}
 }

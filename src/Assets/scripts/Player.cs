@@ -369,6 +369,5 @@ public class Player : MonoBehaviour
             GameObject.Find("ObjectCollectVisuals").transform.position = new Vector3(0, 100 ,0);
         }
     }
-	// Expected UnityScript main method
 	public virtual void Main(){}
 }

@@ -11,6 +11,5 @@ public class SecretDoor : MonoBehaviour
             Destroy(gameObject);
         }
     }
-	// Expected UnityScript main method
 	public virtual void Main(){}
 }

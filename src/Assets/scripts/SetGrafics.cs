@@ -135,6 +135,5 @@ public class SetGrafics : MonoBehaviour
     public virtual void ChangeGrafics(string name)
     {
     }
-	// Expected UnityScript main method
 	public virtual void Main(){}
 }

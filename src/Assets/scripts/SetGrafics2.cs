@@ -21,6 +21,5 @@ public class SetGrafics2 : MonoBehaviour
             lightObj.SetActive(true);
         }
     }
-	// Expected UnityScript main method
 	public virtual void Main(){}
 }

@@ -12,6 +12,5 @@ public class UbicadorAleatorioDeItems : MonoBehaviour
         item.rotation = Poses[nrand].rotation;
         item.SetParent(Poses[nrand]);
     }
-	// Expected UnityScript main method
 	public virtual void Main(){}
 }

@@ -19,6 +19,5 @@ public class Title_Camera : MonoBehaviour
         float posx = Rango.x * Mathf.Cos(pos * speed/200);
         this.transform.position = new Vector3(posx, this.transform.position.y, this.transform.position.z);
     }
-	// Expected UnityScript main method
 	public virtual void Main(){}
 }

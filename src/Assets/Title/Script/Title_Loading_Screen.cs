@@ -6,6 +6,5 @@ public class Title_Loading_Screen : MonoBehaviour
     {
         Application.LoadLevel("Game");
     }
-	// Expected UnityScript main method
 	public virtual void Main(){}
 }

@@ -30,6 +30,5 @@ public class Title_Pantalla_Inicial : MonoBehaviour
             }
         }
     }
-	// Expected UnityScript main method
 	public virtual void Main(){}
 }

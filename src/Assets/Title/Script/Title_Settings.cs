@@ -81,6 +81,5 @@ public class Title_Settings : MonoBehaviour
         }
         QualitySettings.SetQualityLevel(2 - quality);
     }
-	// Expected UnityScript main method
 	public virtual void Main(){}
 }
